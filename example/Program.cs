@@ -60,12 +60,14 @@ static string Status()
     {
         return scene;
     }
-    GameObject bear = GameObject.FindGameObjectWithTag("Bear");
-    string alive = bear.GetComponent<BearMoveScript>().isAlive ? "alive" : "dead";
+    var bear = Object.FindObjectOfType<BearMoveScript>();
+    string alive = bear.isAlive ? "alive" : "dead";
+    string facing = bear.anim.GetBool("Is Left") ? " facing left" : bear.anim.GetBool("IsRight") ? " facing right" : "";
+    string arrows = string.Join(", ", Object.FindObjectsOfType<ArrowScipt>().Select(a => At(a.transform.position)));
     string digits = $"{logic.HundredAnim.GetInteger("Score")}{logic.TenAnim.GetInteger("Score")}{logic.OneAnim.GetInteger("Score")}";
     string bamboo = string.Join(", ", Object.FindObjectsOfType<BambooScript>()
         .Select(b => At(b.transform.position) + (b.Balloon.activeInHierarchy ? " balloon" : " popped")));
-    return $"{scene} t={Time.timeSinceLevelLoad:0.00} | bear {At(bear.transform.position)} {alive} | score {digits} text {logic.scoreText.text}"
+    return $"{scene} t={Time.timeSinceLevelLoad:0.00} | bear {At(bear.transform.position)} {alive}{facing} | arrows {arrows} | score {digits} text {logic.scoreText.text}"
         + $" | speed {logic.BambooScript.moveSpeed} gap {logic.spawnScript.spawnRate} | bamboo {bamboo}"
         + (logic.gameOverScreen.activeSelf ? " | GAME OVER" : "");
 }

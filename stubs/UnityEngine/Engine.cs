@@ -38,16 +38,9 @@ namespace UnityEngine
             {
                 Send(script, "Update");
             }
-            foreach (Object obj in destroying)
+            foreach (GameObject gameObject in destroying.OfType<GameObject>())
             {
-                if (obj is GameObject gameObject)
-                {
-                    Remove(gameObject);
-                }
-                else if (obj is Component component)
-                {
-                    component.gameObject.components.Remove(component);
-                }
+                Remove(gameObject);
             }
             destroying.Clear();
             Time.timeSinceLevelLoad += Time.deltaTime;
