@@ -86,6 +86,8 @@ public class BearMoveScript : MonoBehaviour
             // calling gameOver again.
             anim.SetBool("IsDead", true);
             Collider.enabled = false;
+            // A direction held at death no longer moves the bear
+            PlayerInput = 0f;
         }
 
         // The facing flags follow the A and D keys even after death, because they sit outside the
